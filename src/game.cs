@@ -158,12 +158,13 @@ public class game : MonoBehaviour {
 	
 	public virtual void FixedUpdate() {
 		// Another script raises the "Outoftime" flag. It is cleared here so the crash handling
-		// runs once per raise. It sets crashed but not outOfTime, so the results screen never
-		// appears on this path.
+		// runs once per raise. It sets crashed but not outOfTime, so no results screen appears on
+		// this path; the level restarts after timerDelay instead.
 		if (PlayerPrefs.GetInt("Outoftime") == 1)
 		{
 			gameover=true;
 		crashed = true;
+			restartLevel = true;
 			setTimer = true;
 			runTimer = false;
 			accel.SetActive(false);

@@ -99,13 +99,15 @@ public class GameTests {
 	}
 	
 	[Fact]
-	public void CrashFlagEndsTheGameWithNoResultScreen() {
+	public void CrashFlagEndsTheGameWithNoResultScreenAndRestartsAfterTheDelay() {
 		PlayerPrefs.SetInt("Outoftime", 1);
 		Frames(1);
 		Assert.False(ControlsActive());
 		Assert.Equal(1, PlayerPrefs.GetInt("displayads"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Outoftime"));
 		Assert.Empty(GUI.drawn);
+		Frames(305);
+		Assert.Equal(1, Application.levelLoaded);
 	}
 	
 	[Fact]
